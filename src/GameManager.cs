@@ -188,6 +188,7 @@ public class GameManager : MonoBehaviour
         isPause = false;
 
         MAX_HEALTH = 1000;
+        bestScore = PlayerPrefs.GetInt("bestScore");
 
         // A missing preference counts as sound on and is stored as "True", so the later checks
         // against "True" see it.
@@ -304,8 +305,6 @@ public class GameManager : MonoBehaviour
         if (!isDeathAds)
             isDeathAds = true;
 
-        // bestScore is never loaded from PlayerPrefs here and starts at 0. Any positive score
-        // therefore overwrites the saved best, even a lower one.
         if (score > bestScore)
         {
             bestScore = score;
@@ -324,7 +323,7 @@ public class GameManager : MonoBehaviour
         GUI.DrawTexture(new Rect(SW * 0.15f, SH * 0.2f, SW * 0.7f, SH * 0.7f), texBGOver);
 
         // The buttons start the activity indicator and then load synchronously. Scene 0 is the
-        // menu and scene 1 restarts the game.
+        // splash, which opens the menu, and scene 1 restarts the game.
         if (GUI.Button(new Rect(SW * 0.1f + SW * 0.105f, SH * 0.2f + SH * 0.45f, SW * 0.24f, SH * 0.14f), string.Empty, texMenu))
         {
             if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -426,9 +425,7 @@ public class GameManager : MonoBehaviour
         if (currentHealth <= 0)
         {
             playerDead = true;
-            // Random.Range(int, int) excludes its upper bound, so randomAd is only 0 or 1 and the
-            // branch for 2 is never taken.
-            int randomAd = Random.Range(0, 2);
+            int randomAd = Random.Range(0, 3);
             // forHeyzAds makes the death ad request go out once, even though this block runs on
             // every OnGUI call after health reaches zero. Start and the menu buttons clear it.
             if (randomAd == 0 && !forHeyzAds)
@@ -648,8 +645,8 @@ public class GameManager : MonoBehaviour
     public virtual void BulletFire()
     {
         // timeReload is an int from (int)(Time.time + 4), so reload lasts between 3 and 4 seconds
-        // depending on the fractional part of Time.time. countReload is never lowered
-        // (ReloadWeapon subtracts 0), so this check always passes.
+        // depending on the fractional part of Time.time. Each reload takes 30 rounds from
+        // countReload, which never drops below 0, so this check always passes.
         if (!(Time.time <= timeReload) && countReload >= 0)
         {
             // The Fire or Reload animation still playing blocks the next shot, so the animation
@@ -664,8 +661,8 @@ public class GameManager : MonoBehaviour
                 if (playerGunBurst > 0)
                     playerGunBurst = playerGunBurst - 1;
 
-                // Reload runs right on the shot that empties the 30-round burst, so playerGunBurst
-                // is back to 30 before the empty-click check below.
+                // Reload runs right on the shot that empties the 30-round burst, so while the reserve
+                // lasts playerGunBurst is back to 30 before the empty-click check below.
                 if (!(Time.time <= timeReload))
                     if (playerGunBurst <= 0 && countReload > 0)
                     {
@@ -700,7 +697,7 @@ public class GameManager : MonoBehaviour
         timeReload = (int)(Time.time + 4);
         isReloadSec = true;
 
-        countReload -= 0;
+        countReload -= 30;
         playerGunBurst = 30;
     }
 

@@ -13,12 +13,12 @@ public class SplashScreen : MonoBehaviour {
 	void OnGUI()
 	{
         GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height), splashTexture);
-		// Queued on every OnGUI call; the first one loads level 1 after 5 seconds.
+		// Queued on every OnGUI call; the first one loads level 2, the menu, after 5 seconds.
 		Invoke ("LoadMenueScene", 5);
 	}
 	
 	public  void LoadMenueScene()
 	{		
-		Application.LoadLevel(1);
+		Application.LoadLevel(2);
 	}
 }
