@@ -41,9 +41,9 @@ public static class Program
                 Frame();
                 break;
             case "hold":
-                for (int i = Frames(n[2]); i > 0; i--)
+                for (int i = 0; i < Frames(n[2]); i++)
                 {
-                    Mouse(n[0], n[1], i == Frames(n[2]));
+                    Mouse(n[0], n[1], i == 0);
                     Frame();
                 }
                 break;

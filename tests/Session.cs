@@ -52,7 +52,7 @@ sealed class Session
 
     public string Shown => Do("show");
 
-    public GameObject Find(string name) => Engine.objects.Find(o => o.name == name && o);
+    public GameObject Find(string name) => Engine.objects.Find(o => o.name == name);
 
     public GameManager Game => Camera.main.GetComponent<GameManager>();
 

@@ -116,11 +116,12 @@ namespace UnityEngine
         public static float volume = 1;
     }
 
+    // Nothing is rendered: playing particles shows nothing.
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() => isPlaying = true;
+        public void Play()
+        {
+        }
     }
 
     public class Renderer : Component
