@@ -89,7 +89,7 @@ public static class Program
         }
     }
 
-    static int Frames(float seconds) => (int)Math.Round(seconds * 30);
+    static int Frames(float seconds) => (int)Math.Round(seconds / Time.deltaTime);
 
     static void Mouse(float x, float y, bool down)
     {

@@ -143,7 +143,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void Invoke(string methodName, float time) => Engine.Schedule(this, methodName, time, 0, () => Engine.Call(this, methodName));
+        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Schedule(this, methodName, time, repeatRate, () => Engine.Call(this, methodName));
 
