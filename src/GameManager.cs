@@ -245,9 +245,9 @@ public class GameManager : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        // m_LastFrameShot is stamped in BulletFire during OnGUI, so the flash shows only in the
-        // frame a shot was fired and is hidden again on the next LateUpdate.
-        if (m_LastFrameShot == Time.frameCount)
+        // m_LastFrameShot is stamped in BulletFire during OnGUI, after this frame's LateUpdate, so
+        // the flash shows in the frame after a shot and is hidden again on the next LateUpdate.
+        if (m_LastFrameShot == Time.frameCount - 1)
             muzzleFlash.enabled = true;
         else
             muzzleFlash.enabled = false;

@@ -92,7 +92,9 @@ public class JobTests
     {
         var s = Session.InGame(platform);
         GameObject enemy = s.Find("Enemy1");
-        Assert.Contains("sound FireSound", s.Do(fire));
+        string shot = s.Do(fire);
+        Assert.Contains("sound FireSound", shot);
+        Assert.Contains("MuzzleFlash on", shot);
         Assert.True(enemy.animation.IsPlaying("Daying_on_belt"));
         Assert.Contains("label \"Score : 10\"", s.Shown);
         s.Do("wait 2.3");

@@ -124,9 +124,21 @@ namespace UnityEngine
         }
     }
 
+    // A renderer shown or hidden prints `NAME on` or `NAME off`, as an object does.
     public class Renderer : Component
     {
-        public bool enabled = true;
+        bool isEnabled = true;
+
+        public bool enabled
+        {
+            get => isEnabled;
+            set
+            {
+                if (value != isEnabled)
+                    Engine.Print(gameObject.name + (value ? " on" : " off"));
+                isEnabled = value;
+            }
+        }
     }
 
     public class Rigidbody : Component
