@@ -288,11 +288,13 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        // The back key opens the second pause dialog, which shows no ad of its own. It does not
-        // set isPause, so gameplay input still runs underneath.
+        // The back key opens the second pause dialog, which shows no ad of its own. Like the pause
+        // button it sets isPause and mutes all audio, so gameplay stops underneath.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             isAdsPause2 = true;
+            isPause = true;
+            AudioListener.volume = 0;
             GameObject.Find("Admob").SendMessage("ShowInterstitial");
         }
     }
@@ -385,8 +387,7 @@ public class GameManager : MonoBehaviour
 
         if (isAdsPause2)
             DrawPauseDialog2();
-
-        if (isPause == true && currentHealth > 0)
+        else if (isPause == true && currentHealth > 0)
         {
             counters++;
 
@@ -487,6 +488,7 @@ public class GameManager : MonoBehaviour
         if (GUI.Button(new Rect(SW * 0.365f, SH * 0.4f, SW * 0.28f, SH * 0.17f), string.Empty, texResume))
         {
             isAdsPause2 = false;
+            isPause = false;
             forHeyzAds = false;
             if (PlayerPrefs.GetString("SoundOn") == "True")
             {

@@ -176,10 +176,16 @@ public class JobTests
     public void Game_back_key_opens_the_pause_dialog_with_an_interstitial()
     {
         var s = Session.InGame();
-        Assert.Contains("ad asked: ShowInterstitial", s.Do("key Escape"));
+        string back = s.Do("key Escape");
+        Assert.Contains("ad asked: ShowInterstitial", back);
+        Assert.DoesNotContain("ad asked: adds", back);
+        Assert.True(GameManager.isPause);
+        Assert.Equal(0, AudioListener.volume);
         Assert.Contains("texture game-paused-bg", s.Shown);
+        Assert.DoesNotContain("button texPause", s.Shown);
         s.Do(Session.Resume, "wait 0.1");
         Assert.DoesNotContain("game-paused-bg", s.Shown);
+        Assert.False(GameManager.isPause);
     }
 
     [Fact]
