@@ -95,13 +95,11 @@ public class GameManager : MonoBehaviour
     private float SH;
     public GUISkin guiSkin;
     /// <summary>
-    /// SW and SH are read once when the object is built. A later resolution or orientation change
-    /// does not update the layout.
+    /// SW and SH are read once in Start, as Unity allows no screen reads while it builds the
+    /// object. A later resolution or orientation change does not update the layout.
     /// </summary>
     public GameManager()
     {
-        SW = Screen.width;
-        SH = Screen.height;
         SelWeapon = WEAPON_GUN;
     }
 
@@ -167,6 +165,8 @@ public class GameManager : MonoBehaviour
 
     public virtual void Start()
     {
+        SW = Screen.width;
+        SH = Screen.height;
         muzzleFlash.enabled = false;
         // rectFire uses screen coordinates with y measured from the bottom, because it is tested
         // against Input.mousePosition and touch positions. The fire textures are drawn at GUI y SH

@@ -20,13 +20,13 @@ public class Menu : MonoBehaviour
 		public GUIStyle texQuit;
 		public GUIStyle texNo;
 		
-		float SW = Screen.width;
-		float SH = Screen.height;
+		float SW;
+		float SH;
 
 		public Texture texMenu;
 		public AudioClip buttonClick;
 	
-		Rect rectTryMe = new Rect(0, Screen.height - Screen.height*0.256f, Screen.height*0.256f, Screen.height*0.256f);
+		Rect rectTryMe;
 		bool istexTryMe = true;
 		[System.NonSerialized]
 		public static bool isQuit=false;
@@ -35,6 +35,10 @@ public class Menu : MonoBehaviour
 		
 		void Start()
 		{	
+			// The screen is read here, as Unity allows no screen reads while it builds the object.
+			SW = Screen.width;
+			SH = Screen.height;
+			rectTryMe = new Rect(0, Screen.height - Screen.height*0.256f, Screen.height*0.256f, Screen.height*0.256f);
 			if(PlayerPrefs.GetString("MusicOn")=="False")
 			{
 				PlayerPrefs.SetString("MusicOn","False");
