@@ -135,7 +135,7 @@ namespace UnityEngine
             set
             {
                 if (value != isEnabled)
-                    Engine.Print(gameObject.name + (value ? " on" : " off"));
+                    Engine.PrintShown(gameObject.name, value);
                 isEnabled = value;
             }
         }

@@ -33,6 +33,13 @@ namespace UnityEngine
 
         public static void Print(string line) => Console.WriteLine(line);
 
+        // An object or renderer shown or hidden: `NAME on` or `NAME off`, but not while a level is built.
+        internal static void PrintShown(string name, bool shown)
+        {
+            if (!loading)
+                Print(name + (shown ? " on" : " off"));
+        }
+
         // Replaces every object with those of the level.
         public static void LoadLevel(int index)
         {

@@ -53,8 +53,7 @@ namespace UnityEngine
             if (value == activeSelf)
                 return;
             activeSelf = value;
-            if (!Engine.loading)
-                Engine.Print(name + (value ? " on" : " off"));
+            Engine.PrintShown(name, value);
         }
 
         public static GameObject Find(string name) => Engine.objects.Find(o => o.activeSelf && o.name == name);
