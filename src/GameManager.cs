@@ -202,7 +202,7 @@ public class GameManager : MonoBehaviour
             AudioListener.volume = 1;
         }
 
-        heliAudio.SetActive(PlayerPrefs.GetString("SoundOn") == "True" ? true : false);
+        heliAudio.SetActive(PlayerPrefs.GetString("SoundOn") == "True");
 
         unityAds.SetActive(false);
         forHeyzAds = false;
@@ -460,7 +460,7 @@ public class GameManager : MonoBehaviour
     {
         guiSkin.horizontalSlider.fixedWidth = btnHealthWidth;
         guiSkin.horizontalSlider.fixedHeight = btnHealthHeight;
-        guiSkin.horizontalSliderThumb.fixedWidth = (float)(btnHealthWidth * 0.1f);
+        guiSkin.horizontalSliderThumb.fixedWidth = btnHealthWidth * 0.1f;
         guiSkin.horizontalSliderThumb.fixedHeight = btnHealthHeight;
 
         GUI.DrawTexture(new Rect(0, 0, SW, SH), texBG);
@@ -517,7 +517,7 @@ public class GameManager : MonoBehaviour
     {
         guiSkin.horizontalSlider.fixedWidth = btnHealthWidth;
         guiSkin.horizontalSlider.fixedHeight = btnHealthHeight;
-        guiSkin.horizontalSliderThumb.fixedWidth = (float)(btnHealthWidth * 0.1f);
+        guiSkin.horizontalSliderThumb.fixedWidth = btnHealthWidth * 0.1f;
         guiSkin.horizontalSliderThumb.fixedHeight = btnHealthHeight;
 
         GUI.DrawTexture(new Rect(0, 0, SW, SH), texBG);
