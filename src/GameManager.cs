@@ -947,10 +947,9 @@ public class GameManager : MonoBehaviour
 
     public virtual void Shake()
     {
-        float y = GameObject.Find("Player").transform.localPosition.y + 0.08f;
-        Vector3 temp1 = GameObject.Find("Player").transform.localPosition;
-        temp1.y = y;
-        GameObject.Find("Player").transform.localPosition = temp1;
+        Vector3 playerPosition = GameObject.Find("Player").transform.localPosition;
+        playerPosition.y += 0.08f;
+        GameObject.Find("Player").transform.localPosition = playerPosition;
 
     }
 
@@ -964,12 +963,11 @@ public class GameManager : MonoBehaviour
     public virtual void StopShake()
     {
         CancelInvoke("Shake");
+        Vector3 playerPosition = GameObject.Find("Player").transform.localPosition;
         // This is the fixed rest height of the Player. It has to match the scene, or each shake
         // leaves the Player displaced.
-        float y = 0.392745f;
-        Vector3 temp1 = GameObject.Find("Player").transform.localPosition;
-        temp1.y = y;
-        GameObject.Find("Player").transform.localPosition = temp1;
+        playerPosition.y = 0.392745f;
+        GameObject.Find("Player").transform.localPosition = playerPosition;
     }
 
     public virtual void PlayerGotHit()
