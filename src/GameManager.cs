@@ -187,7 +187,7 @@ public class GameManager : MonoBehaviour
         guiSkin.customStyles[2].fontSize = (int)(SW * 0.02f);
         isPause = false;
 
-        MAX_HEALTH = 1000;
+        MAX_HEALTH = INITIAL_HEALTH;
         bestScore = PlayerPrefs.GetInt("bestScore");
 
         // A missing preference counts as sound on and is stored as "True", so the later checks
@@ -372,7 +372,7 @@ public class GameManager : MonoBehaviour
             // pass and scaled out of 1000. So MAX_HEALTH 500 gives half the bar, and MAX_HEALTH 0
             // or less leads to the death branch below.
             currentHealth = MAX_HEALTH;
-            healthWidth = currentHealth / 1000 * btnHealthWidth / 1.23f;
+            healthWidth = currentHealth / INITIAL_HEALTH * btnHealthWidth / 1.23f;
         }
         // The negative height (btnHealthHeight minus 1.6 times itself) makes the fill extend
         // upward from its y, inside the frame drawn next.
